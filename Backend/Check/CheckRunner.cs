@@ -9,6 +9,7 @@ namespace VDAAssistant.Backend.Check
 
     using Microsoft.Win32;
 
+    using VDAAssistant.Backend.CQL;
     using VDAAssistant.Backend.Global;
     using VDAAssistant.Backend.LogFile;
     using VDAAssistant.Backend.Utility;
@@ -106,6 +107,13 @@ namespace VDAAssistant.Backend.Check
 
         private static void RunStep(CheckStep step)
         {
+            if (step.Group == "CQL")
+            {
+                step.Message = CQLOperation.LaunchSession();
+                step.Result = step.Message.Length == 0 ? CheckStatus.Success : CheckStatus.Error;
+                return;
+            }
+
             object value = Registry.GetValue(step.Key, step.ValueName, null);
             string found = Convert.ToString(value, CultureInfo.InvariantCulture);
             if (found == step.Expected)
