@@ -46,6 +46,10 @@ namespace VDAAssistant.UI
                 // heartbeat is sent unless the setting says "true".
                 bool.TryParse(ConfigurationManager.AppSettings["FullyDisableCEIP"], out fullyDisableCEIP);
                 Backend.Global.Variable.FullyDisableCEIP = fullyDisableCEIP;
+                bool remoteCheckEnabled;
+                bool.TryParse(ConfigurationManager.AppSettings["RemoteCheckEnabled"], out remoteCheckEnabled);
+                Backend.Global.Variable.RemoteCheckEnabled = remoteCheckEnabled;
+                Backend.Global.Variable.CISServiceUrl = ConfigurationManager.AppSettings["CISServiceUrl"];
                 if (!Backend.Global.Variable.FullyDisableCEIP)
                 {
                     CEIPHeartBeatHelper.SendHeartBeat();
