@@ -31,11 +31,11 @@ namespace VDAAssistant.Tests
         }
 
         [Theory]
-        [InlineData("5080", "secret", "", "Notepad")]
-        [InlineData("5080", "wrong", "The user name or the password of tester does not match.", "")]
-        public void AppInfoAsAnotherUserNeedsTheirPassword(string port, string password, string error, string appName)
+        [InlineData("secret", "", "Notepad")]
+        [InlineData("wrong", "The user name or the password of tester does not match.", "")]
+        public void AppInfoAsAnotherUserNeedsTheirPassword(string password, string error, string appName)
         {
-            Variable.LiveSessionCheckParameters.DDCXmlPort = port;
+            Variable.LiveSessionCheckParameters.DDCXmlPort = "5080";
             Variable.LiveSessionCheckParameters.LoginUserPassword = password;
 
             Assert.Equal(error, CQLOperation.GetAppInfo());
