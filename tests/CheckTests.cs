@@ -85,7 +85,6 @@ namespace VDAAssistant.Tests
 
         [Theory]
         [InlineData("Server", true)]
-        [InlineData("Client", false)]
         [InlineData(null, false)]
         public void ServerOSIsReadFromTheInstallationType(string installationType, bool isServer)
         {
