@@ -77,5 +77,14 @@ namespace VDAAssistant.Tests
 
             Assert.Equal(status, CISUploadHelper.Upload(CheckRunner.LoadSteps()));
         }
+
+        [Fact]
+        public void HeartBeatWithNoServiceEndsQuietlyBeforeTheLogExists()
+        {
+            Variable.CISServiceUrl = "http://localhost:5079";
+            FileLog.Instance = null;
+
+            CEIPHeartBeatHelper.SendHeartBeat();
+        }
     }
 }
