@@ -236,8 +236,8 @@ namespace VDAAssistant.UI.ViewModels
                 }
                 else if (this._timer != null)
                 {
-                    // The credential polling stops only once the live session prerequisites pass
-                    // and the page is about to be left.
+                    // Here the credential polling stops only once the live session prerequisites
+                    // pass and the page is about to be left.
                     this._timer.Stop();
                 }
             }
@@ -257,9 +257,11 @@ namespace VDAAssistant.UI.ViewModels
         {
             // Same password copy as StartCheck, so going back keeps what was typed.
             Variable.LiveSessionCheckParameters.LoginUserPassword = Variable.LiveSessionCheckParameters.LoginInputPassword;
-            this._window.currentFrame = new WelcomePage(this._window);
+            // This view model is left behind, so its credential polling stops here.
+            this._timer.Stop();
             // get the early value , can back to first page
-            this._window.earlyFrame = this;
+            this._window.earlyFrame = this._window.currentFrame;
+            this._window.currentFrame = new WelcomePage(this._window);
             this._window.showFrame.Navigate(this._window.currentFrame);
         }
 
