@@ -11,8 +11,6 @@ namespace VDAAssistant.UI
     using VDAAssistant.Backend.Utility;
     using VDAAssistant.CommonInterface;
 
-    using DiagnosticsProcess = System.Diagnostics.Process;
-
     /// <summary>
     /// Interaction logic for App.xaml
     /// </summary>
@@ -20,11 +18,11 @@ namespace VDAAssistant.UI
     {
         private void App_Startup(object sender, StartupEventArgs e)
         {
-            var proc = DiagnosticsProcess.GetCurrentProcess();
+            var proc = Process.GetCurrentProcess();
 
             // Counts every process with this executable's name, this one included, so a count
             // above one means another copy is already running.
-            bool isFirstInstance = DiagnosticsProcess.GetProcesses().Count(p => p.ProcessName == proc.ProcessName) <= 1;
+            bool isFirstInstance = Process.GetProcesses().Count(p => p.ProcessName == proc.ProcessName) <= 1;
             if (!isFirstInstance)
             {
                 SystemInfoHelper.ShowExistingWindow();
