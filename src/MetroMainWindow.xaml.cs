@@ -18,7 +18,7 @@ namespace VDAAssistant.UI
         /// <summary>
         /// The page to go back to from the results: the choice page that started the check.
         /// </summary>
-        public object earlyFrame;
+        public Page earlyFrame;
 
         public MetroMainWindow()
         {

@@ -4,7 +4,6 @@ namespace VDAAssistant.UI.ViewModels
     using System.Linq;
     using System.Threading;
     using System.Threading.Tasks;
-    using System.Windows.Controls;
 
     using Backend.Check;
     using Backend.Global;
@@ -136,7 +135,7 @@ namespace VDAAssistant.UI.ViewModels
         /// <param name="parameter">The obj parameter</param>
         private void Back(object parameter)
         {
-            this._window.currentFrame = (Page)this._window.earlyFrame;
+            this._window.currentFrame = this._window.earlyFrame;
             this._window.showFrame.Navigate(this._window.currentFrame);
         }
 
