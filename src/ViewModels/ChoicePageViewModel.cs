@@ -30,7 +30,7 @@ namespace VDAAssistant.UI.ViewModels
         private bool isLaunchSessionChecked;
 
         /// <summary>
-        /// Display the value of pvsChecksele
+        /// Display the value of PVS check
         /// </summary>
         private bool isPVSCheck;
 
@@ -163,7 +163,7 @@ namespace VDAAssistant.UI.ViewModels
 
             // The handler is attached here, but the IsLoginOtherUser setter starts and stops the
             // timer.
-            this._timer.Tick += new EventHandler(timer_Tick);
+            this._timer.Tick += this.timer_Tick;
             this._timer.Interval = TimeSpan.FromMilliseconds(300);
         }
 
@@ -360,7 +360,7 @@ namespace VDAAssistant.UI.ViewModels
                 this.IsBarMessage = true;
                 this.BarMessage = "Obrotro Workspace app is not installed on your machine!";
                 // The leading newline puts the link text on its own line under the message.
-                this.BarLinkText = $"\nDownload Obrotro Workspace app";
+                this.BarLinkText = "\nDownload Obrotro Workspace app";
                 this.TipMessage = Properties.Resources.CQL_No_Receiver_Message;
                 this.IsLaunchSessionEnabled = false;
                 this.IsLaunchSessionChecked = false;
